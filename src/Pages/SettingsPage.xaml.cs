@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using System.Windows.Media;
 using System.Windows.Navigation;
 using static System.Environment;
 
@@ -49,6 +51,24 @@ namespace CalmeVia.Pages
 
         private void ChangePw_Click(object sender, RoutedEventArgs e)
         {
+            // Every field is marked, so all the wrong ones turn red at once; nothing is sent then.
+            bool mismatch = txt_newPassword.Password != txt_repeatPassword.Password;
+            bool valid = MarkBorder(borderUsername, txt_username.Text == "")
+                & MarkBorder(borderCurrentPassword, txt_currentPassword.Password == "")
+                & MarkBorder(borderNewPassword, txt_newPassword.Password == "" || mismatch)
+                & MarkBorder(borderRepeatPassword, txt_repeatPassword.Password == "" || mismatch);
+            if (!valid)
+                return;
+
+            KeyValuePair<bool, string> state = LoginService.ChangePassword(txt_username.Text, txt_currentPassword.Password, txt_newPassword.Password);
+            MessageBox.Show(state.Value);
+        }
+
+        private static bool MarkBorder(Border border, bool wrong)
+        {
+            border.BorderBrush = wrong ? Brushes.Red : null;
+            border.BorderThickness = new Thickness(wrong ? 1 : 0);
+            return !wrong;
         }
     }
 }
