@@ -1,5 +1,9 @@
 using CefSharp.Wpf;
+using Newtonsoft.Json;
+using CalmeVia.PageHelper;
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -84,7 +88,20 @@ namespace CalmeVia.Pages
 
         private void BtnPlay_OnClick_OnClick(object sender, RoutedEventArgs e)
         {
-             
+            // The 64-bit choice is the one MainPage saved; without Settings.json it is 32 bits.
+            bool is64bits = File.Exists(Environment.CurrentDirectory + "\\Settings.json")
+                && JsonConvert.DeserializeObject<GlobalSettings>(File.ReadAllText(Environment.CurrentDirectory + "\\Settings.json")).is64bits;
+            KeyValuePair<bool, string> state = PlayFunction.Play(is64bits);
+
+            if (state.Key == false)
+            {
+                error.Text = state.Value;
+                error.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                error.Visibility = Visibility.Hidden;
+            }
         }
     }
 }

@@ -1,0 +1,7 @@
+namespace CalmeVia.PageHelper
+{
+    public class GlobalSettings
+    {
+        public bool is64bits { get; set; }
+    }
+}
