@@ -35,6 +35,7 @@ public partial class App : Application {
     }
     
     private static void OnDispatcherUnhandledException(DispatcherUnhandledExceptionEventArgs e) {
+        e.Handled = true;
         ShowErrorMessagebox(e.Exception.Message);
     }
     
