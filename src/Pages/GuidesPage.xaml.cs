@@ -20,7 +20,7 @@ namespace CalmeVia.Pages
         /// <summary>
         /// Back returns to whichever page was shown before, not to a fixed page.
         /// </summary>
-        private void BtnPlay_OnClick(object sender, RoutedEventArgs e)
+        private void BtnBack_OnClick(object sender, RoutedEventArgs e)
         {
             if (Application.Current.MainWindow != null)
                 ((MainWindow)Application.Current.MainWindow).MainFrame.GoBack();

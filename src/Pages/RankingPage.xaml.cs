@@ -19,7 +19,7 @@ namespace CalmeVia.Pages
             InitializeComponent();
         }
 
-        private void BtnPlay_OnClick(object sender, RoutedEventArgs e)
+        private void BtnBack_OnClick(object sender, RoutedEventArgs e)
         {
             if (Application.Current.MainWindow != null)
                 ((MainWindow)Application.Current.MainWindow).MainFrame.GoBack();
@@ -86,7 +86,7 @@ namespace CalmeVia.Pages
             BtnDksClass.FontWeight = System.Windows.FontWeights.Regular;
         }
 
-        private void BtnPlay_OnClick_OnClick(object sender, RoutedEventArgs e)
+        private void BtnPlay_OnClick(object sender, RoutedEventArgs e)
         {
             // The 64-bit choice is the one MainPage saved; without Settings.json it is 32 bits.
             bool is64bits = File.Exists(Environment.CurrentDirectory + "\\Settings.json")

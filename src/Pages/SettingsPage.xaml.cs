@@ -21,7 +21,7 @@ namespace CalmeVia.Pages
             InitializeComponent();
         }
 
-        private void BtnPlay_OnClick(object sender, RoutedEventArgs e)
+        private void BtnBack_OnClick(object sender, RoutedEventArgs e)
         {
             if (Application.Current.MainWindow != null)
                 ((MainWindow)Application.Current.MainWindow).MainFrame.GoBack();
