@@ -23,7 +23,7 @@ namespace CalmeVia.Pages
             // finished.
             releaseTimer.Interval = new TimeSpan(0, 0, 2);
             releaseTimer.Start();
-            var task = Task.Factory.StartNew(FetchBase);
+            var task = Task.Factory.StartNew(RunReport);
             // Blocks the constructor until reporting returns. The tick handler runs on this same
             // dispatcher, so it cannot see navigate before this point.
             Task.WaitAll(task);
@@ -31,11 +31,11 @@ namespace CalmeVia.Pages
         }
 
 
-        private void FetchModules()
+        private void ReportIdentifiers()
         {
 
-            // When SignInPage.skipDwih is true, no identifiers are read and nothing is reported.
-            if (SignInPage.skipDwih == true)
+            // When SignInPage.skipHwid is true, no identifiers are read and nothing is reported.
+            if (SignInPage.skipHwid == true)
                 return;
 
             // Identifiers are only computed while still empty, so values already held on
@@ -67,9 +67,9 @@ namespace CalmeVia.Pages
             }
         }
 
-        private void FetchBase() 
+        private void RunReport() 
         {
-            FetchModules();
+            ReportIdentifiers();
         }
     }
 }

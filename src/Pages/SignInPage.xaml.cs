@@ -10,7 +10,7 @@ namespace CalmeVia.Pages
     /// </summary>
     public partial class SignInPage : Page
     {
-        public static bool skipDwih = false;
+        public static bool skipHwid = false;
 
         public SignInPage()
         {
