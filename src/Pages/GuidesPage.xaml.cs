@@ -32,11 +32,11 @@ namespace CalmeVia.Pages
             {
                 // A new browser is built on every Loaded, so coming back to this page loads the
                 // guide again; if creation throws, the container stays empty.
-                ChromiumWebBrowser webConsole = new ChromiumWebBrowser
+                ChromiumWebBrowser browser = new ChromiumWebBrowser
                 {
                     Address = "https://game-portal.example/news/guides/data?type=class"
                 };
-                browserContainer.Content = webConsole;
+                browserContainer.Content = browser;
             }
             catch (Exception)
             {

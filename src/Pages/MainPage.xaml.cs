@@ -37,24 +37,24 @@ namespace CalmeVia.Pages
         {
             try
             {
-                ChromiumWebBrowser homeBrowser = new ChromiumWebBrowser
+                ChromiumWebBrowser newsBrowser = new ChromiumWebBrowser
                 {
                     Address = "https://game-portal.example/news/news/launcer"
                 };
 
-                ChromiumWebBrowser messageBrowser = new ChromiumWebBrowser
+                ChromiumWebBrowser eventsBrowser = new ChromiumWebBrowser
                 {
                     Address = "https://game-portal.example/news/events/launcer"
                 };
-                browserContainer.Content = homeBrowser;
-                browserEventContainer.Content = messageBrowser;
+                browserContainer.Content = newsBrowser;
+                browserEventContainer.Content = eventsBrowser;
             }
             catch
             {
             }
         }
 
-        private void BtnMainPage_Loaded(object sender, RoutedEventArgs e)
+        private void Page_Loaded(object sender, RoutedEventArgs e)
         {
             // Without Settings.json the 64-bit option starts unchecked.
             if (!File.Exists(Environment.CurrentDirectory + "\\Settings.json"))
@@ -108,9 +108,9 @@ namespace CalmeVia.Pages
             { 
                 // Defaults come from the current directory, but the target Global_Settings.ini is
                 // in its parent directory.
-                var JsonData = File.ReadAllText(Environment.CurrentDirectory + "\\DefaultSettings.ini");
+                var defaultSettings = File.ReadAllText(Environment.CurrentDirectory + "\\DefaultSettings.ini");
 
-                File.WriteAllText(Directory.GetParent(Environment.CurrentDirectory).FullName + "\\Global_Settings.ini", JsonData);
+                File.WriteAllText(Directory.GetParent(Environment.CurrentDirectory).FullName + "\\Global_Settings.ini", defaultSettings);
 
                 // Under .NET 6 the entry assembly location ends in .dll; swapping to .exe starts
                 // the app host, and the running instance then shuts down.

@@ -36,12 +36,12 @@ namespace CalmeVia.Pages
         {
             try
             {
-                ChromiumWebBrowser webConsole = new ChromiumWebBrowser()
+                ChromiumWebBrowser browser = new ChromiumWebBrowser()
                 {
                     Address = address
                 };
 
-                browserContainer.Content = webConsole;
+                browserContainer.Content = browser;
                 // These weights always mark Ranking as active. Handlers for the other tabs assign
                 // their own weights after this call, so theirs win.
                 BtnDksRanking.FontWeight = System.Windows.FontWeights.Bold;
