@@ -2,8 +2,6 @@ using CefSharp.Wpf;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
-using Brushes = System.Windows.Media.Brushes;
 
 namespace CalmeVia.Pages
 {

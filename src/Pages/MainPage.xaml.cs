@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
-using Action = System.Action;
 
 namespace CalmeVia.Pages
 {
